@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameTBButtonType : MonoBehaviour {
+
+    public TBButton _tbButtonType = TBButton.None;
+}
