@@ -77,6 +77,7 @@ public class GameInitial : MonoBehaviour
         AllLoadedGameObjects.Add(groundThick);
 
         GameManager gm = this.gameObject.AddComponent<GameManager>();
+        this.gameObject.AddComponent<MgrMonoTB>();
 
         nSeatNum = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetSeatNumber();
         playerID = PhotonNetwork.player.ID;

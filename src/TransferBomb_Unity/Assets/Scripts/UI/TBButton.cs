@@ -1,0 +1,5 @@
+public enum TBButton
+{
+    None,
+    StartGame,
+}
