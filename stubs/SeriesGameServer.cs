@@ -9,7 +9,7 @@ using static SeriesGameMessage.MSG_COMMON_ACTION;
 public class SeriesGameServer : MonoBehaviour
 {
     public List<int> Players;       // 房间里玩家的 ID
-    public float BombDelay = 1.5f;   // 开始后多久放炸弹, 那时化身已在
+    public float BombDelay = 1.5f;  // 开始后多久放炸弹, 那时化身已在
     public float Fuse = 6f;         // 引信
     public float AlarmTime = 2f;    // 爆炸前多久报警
     public float NextDelay = 3.5f;  // 爆炸后多久放下一颗炸弹或结束
