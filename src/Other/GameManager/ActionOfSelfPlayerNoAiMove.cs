@@ -4,7 +4,7 @@ public class ActionOfSelfPlayerNoAiMove : MonoBehaviour {
 	public float AcSpeed = 2;
 	public float MaxSpeed = 12;
 	Transform m_target;
-	Rigidbody m_selfRigibody;
+	Rigidbody m_selfRigidbody;
 	Animator m_animator;
 	bool m_isMine = false;
 
@@ -20,7 +20,7 @@ public class ActionOfSelfPlayerNoAiMove : MonoBehaviour {
 		if (m_animator == null) {
 			m_animator = this.GetComponentInChildren<Animator> ();
 		}
-		m_selfRigibody = this.GetComponent<Rigidbody> ();
+		m_selfRigidbody = this.GetComponent<Rigidbody> ();
 	}
 
 	void FixedUpdate () {
@@ -37,10 +37,10 @@ public class ActionOfSelfPlayerNoAiMove : MonoBehaviour {
 		Vector3 targetPos = new Vector3 (m_target.position.x, this.transform.position.y, m_target.position.z);
 		Vector3 moveDir = (targetPos - this.transform.position).normalized;
 
-		if (m_selfRigibody.velocity.magnitude >= MaxSpeed) {
-			m_selfRigibody.AddForce (moveDir * MaxSpeed,ForceMode.Force);
+		if (m_selfRigidbody.velocity.magnitude >= MaxSpeed) {
+			m_selfRigidbody.AddForce (moveDir * MaxSpeed,ForceMode.Force);
 		} else {
-			m_selfRigibody.AddForce (moveDir * AcSpeed,ForceMode.Acceleration);
+			m_selfRigidbody.AddForce (moveDir * AcSpeed,ForceMode.Acceleration);
 		}
 		RotateToTarget ();
 	}

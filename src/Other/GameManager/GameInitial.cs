@@ -82,7 +82,7 @@ public class GameInitial : MonoBehaviour
         nSeatNum = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetSeatNumber();
         playerID = PhotonNetwork.player.ID;
 
-        ExitGames.Photon.DemoPunVoice.CharacterInstantiation.CharacterInstantiated += SpawanCharacter;
+        ExitGames.Photon.DemoPunVoice.CharacterInstantiation.CharacterInstantiated += SpawnCharacter;
         MgrTBdata.Instance._actSCGameStart += StartGameToBornPlayer;
 
         Time.fixedDeltaTime = 0.02f;
@@ -130,11 +130,11 @@ public class GameInitial : MonoBehaviour
 
     private void OnDisable()
     {
-        ExitGames.Photon.DemoPunVoice.CharacterInstantiation.CharacterInstantiated -= SpawanCharacter;
+        ExitGames.Photon.DemoPunVoice.CharacterInstantiation.CharacterInstantiated -= SpawnCharacter;
         MgrTBdata.Instance._actSCGameStart -= StartGameToBornPlayer;
     }
 
-    void SpawanCharacter(GameObject go)
+    void SpawnCharacter(GameObject go)
     {
         go.GetComponent<PlayerNetWork>().PlayerID = playerID;
         go.transform.SetParent(this.gameObject.transform, false);

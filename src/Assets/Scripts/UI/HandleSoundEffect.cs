@@ -21,14 +21,14 @@ public class HandleSoundEffect : MonoBehaviour {
     public void OnEnable()
     {
         MgrTBdata.Instance._actSCSetBomb += HandleSetBomb;
-        MgrTBdata.Instance._actSCPlayerDie += HandlePlayDie;
+        MgrTBdata.Instance._actSCPlayerDie += HandlePlayerDie;
         MgrTBdata.Instance._actBombAlarm += HandleBombAlarm;
     }
 
     public void OnDisable()
     {
         MgrTBdata.Instance._actSCSetBomb -= HandleSetBomb;
-        MgrTBdata.Instance._actSCPlayerDie -= HandlePlayDie;
+        MgrTBdata.Instance._actSCPlayerDie -= HandlePlayerDie;
         MgrTBdata.Instance._actBombAlarm -= HandleBombAlarm;
     }
     
@@ -38,7 +38,7 @@ public class HandleSoundEffect : MonoBehaviour {
         _audioSource.PlayOneShot(_acBombTransfer);
     }
 
-    private void HandlePlayDie(int obj)
+    private void HandlePlayerDie(int obj)
     {
         _audioSource.PlayOneShot(_acBombBurst);
     }
