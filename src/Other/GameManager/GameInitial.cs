@@ -76,7 +76,7 @@ public class GameInitial : MonoBehaviour
         AllLoadedGameObjects.Add(ground);
         AllLoadedGameObjects.Add(groundThick);
 
-        GameManager gm = this.gameObject.AddComponent<GameManager>();
+        this.gameObject.AddComponent<GameManager>();
         this.gameObject.AddComponent<MgrMonoTB>();
 
         nSeatNum = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetSeatNumber();
@@ -96,7 +96,7 @@ public class GameInitial : MonoBehaviour
         _groundThick = AssetBundles.AssetBundleManager.LoadAssetBundleSync("TransferBomb/mainprefab", "GroundThick");
 
         _mouseTargets = new GameObject[5];
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < _mouseTargets.Length; i++)
         {
             string path = string.Format("GuangZhu{0}", i + 1);
             _mouseTargets[i] = AssetBundles.AssetBundleManager.LoadAssetBundleSync("TransferBomb/mainprefab", path);
