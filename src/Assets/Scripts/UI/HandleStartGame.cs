@@ -12,24 +12,20 @@ public class HandleStartGame : MonoBehaviour {
 
     public void Start()
     {
+        var uInfo = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetSelfUserInfo();
+        string userID = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetRoomHoster();
+        if (uInfo.UserId == userID)//房主
         {
-            var uInfo = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetSelfUserInfo();
-            string userID = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetRoomHoster();
-            if (uInfo.UserId == userID)//房主
-            {
-                _goStartGame.SetActive(true);
-            }
+            _goStartGame.SetActive(true);
         }
     }
     public void OnEnable()
     {
+        var uInfo = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetSelfUserInfo();
+        string userID = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetRoomHoster();
+        if (uInfo.UserId == userID)//房主
         {
-            var uInfo = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetSelfUserInfo();
-            string userID = NcySocialRoomSDK.NcySocialRoomApi.Instance.GetRoomHoster();
-            if (uInfo.UserId == userID)//房主
-            {
-                _goStartGame.SetActive(true);
-            }
+            _goStartGame.SetActive(true);
         }
         MgrTBdata.Instance._actGameStart += HandleGameStart;
         MgrTBdata.Instance._actSCBeginSelect += HandleSCBeginSelect;
